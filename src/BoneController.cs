@@ -34,13 +34,13 @@ public class BoneController : MonoBehaviour
         int y = Screen.height;
 
         Vector3 mousePos = Input.mousePosition;
-        // Divides by width, halves and subtracts 1, so x runs from -1 at the left edge to -0.5 at
-        // the right.
+        // Divides by width, doubles and subtracts 1, so x runs from -1 at the left edge to 1 at
+        // the right (and y from -1 at the bottom to 1 at the top).
         mousePos.x = mousePos.x / x;
-        mousePos.x /= 2;
+        mousePos.x *= 2;
         mousePos.x = mousePos.x - 1;
         mousePos.y = mousePos.y / y;
-        mousePos.y /= 2;
+        mousePos.y *= 2;
         mousePos.y = mousePos.y - 1;
 
         // マウスの位置に基づいてオブジェクトの回転量を更新

@@ -173,6 +173,6 @@ public class PuzzleController : MonoBehaviour
     public void ResetPuzzle()
     {
         // パズル画面にもっかい来る
-        SceneManager.LoadScene("Sample_Puzzle");
+        SceneManager.LoadScene("PuzzleScene");
     }
 }

@@ -43,7 +43,38 @@ public class WindowDragger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        switch (state_)
+        {
+            // 左クリックでドラッグ開始
+            case MOUSE_STATE.STATE_STAY:
+                if (Input.GetMouseButtonDown(0))
+                {
+                    // ウィンドウ内のどこを掴んだか覚える（Unityの座標は下から上）
+                    screenPoint_ = Input.mousePosition;
+                    screenSize_ = new Vector2(Screen.width, Screen.height);
+                    GetCursorPos(out p);
+                    beforepos = new Vector3(p.X, p.Y, 0f);
+                    state_ = MOUSE_STATE.STATE_DRAG;
+                }
+                break;
+            // ドラッグ中：掴んだ点がカーソルの下に来るようにウィンドウを動かす
+            case MOUSE_STATE.STATE_DRAG:
+                if (Input.GetMouseButtonUp(0))
+                {
+                    state_ = MOUSE_STATE.STATE_STAY;
+                    break;
+                }
+                GetCursorPos(out p);
+                if (p.X != beforepos.x || p.Y != beforepos.y)
+                {
+                    // SWP_NOSIZE | SWP_NOZORDER
+                    SetWindowPos(window, 0, p.X - (int)screenPoint_.x, p.Y - (int)(screenSize_.y - screenPoint_.y), 0, 0, 0x0001 | 0x0004);
+                    beforepos = new Vector3(p.X, p.Y, 0f);
+                }
+                break;
+            default:
+                break;
+        }
     }
 
     // カーソルポジション構造体
