@@ -107,7 +107,7 @@ public class GameHost
             text.Append("  " + obj.name);
             if (obj.GetComponent<Image>() is Image image)
             {
-                text.Append($"  image {(image.sprite != null ? "loaded" : "missing")}, alpha {image.color.a:F2}, size {image.rectTransform.sizeDelta.x}x{image.rectTransform.sizeDelta.y}");
+                text.Append($"  image {(image.sprite != null ? "loaded" : "missing")}, alpha {image.color.a:F2}, size {image.rectTransform.sizeDelta.x}x{image.rectTransform.sizeDelta.y} at {image.transform.localPosition} from the centre");
             }
             string rotation = obj.transform.localRotation.eulerAngles.ToString();
             string scale = obj.transform.localScale.ToString();

@@ -117,6 +117,8 @@ namespace UnityEngine
             scenes_[SceneName]();
             loading_ = false;
             Wake();
+            // 新しいシーンは最初の Update の前に Start まで済ませてから見せる
+            StartAll();
         }
 
         private static List<MonoBehaviour> Components() => Objects.SelectMany(o => o.components_).ToList();
@@ -157,10 +159,7 @@ namespace UnityEngine
                 if (c.started_ && c.gameObject.activeInHierarchy && !Application.isQuit) Call(c, "Update");
             }
             Input.EndFrame();
-            if (next_ == null || Application.isQuit) return;
-            // 新しいシーンは最初の Update の前に Start まで済ませてから見せる
-            Load();
-            StartAll();
+            if (next_ != null && !Application.isQuit) Load();
         }
     }
 
