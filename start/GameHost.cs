@@ -16,8 +16,6 @@ public class GameHost
 {
     // 1フレームの時間（60fps）
     public const float FRAME_TIME_ = 1f / 60f;
-    private const string ZERO_ = "(0.00, 0.00, 0.00)";
-    private const string ONE_ = "(1.00, 1.00, 1.00)";
 
     [DllImport("user32.dll")]
     private static extern nint GetActiveWindow();
@@ -109,9 +107,10 @@ public class GameHost
             {
                 text.Append($"  image {(image.sprite != null ? "loaded" : "missing")}, alpha {image.color.a:F2}, size {image.rectTransform.sizeDelta.x}x{image.rectTransform.sizeDelta.y} at {image.transform.localPosition} from the centre");
             }
-            string rotation = obj.transform.localRotation.eulerAngles.ToString();
-            string scale = obj.transform.localScale.ToString();
-            text.Append((rotation != ZERO_ ? "  rotation " + rotation : "") + (scale != ONE_ ? "  scale " + scale : ""));
+            Vector3 rotation = obj.transform.localRotation.eulerAngles;
+            Vector3 scale = obj.transform.localScale;
+            text.Append(rotation.x != 0f || rotation.y != 0f || rotation.z != 0f ? "  rotation " + rotation : "");
+            text.Append(scale.x != 1f || scale.y != 1f || scale.z != 1f ? $"  scale ({scale.x:F3}, {scale.y:F3}, {scale.z:F3})" : "");
             text.AppendLine(obj.GetComponent<Toggle>() is Toggle toggle ? (toggle.isOn ? "  [on]" : "  [off]") : "");
             if (obj.GetComponent<ST_PuzzleDisplay>() is ST_PuzzleDisplay puzzle && puzzle.IsPuzzleStart())
             {

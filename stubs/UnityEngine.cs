@@ -90,7 +90,7 @@ namespace UnityEngine
             scenes_.Clear();
             next_ = null;
             Application.isQuit = false;
-            Input.Reset();
+            Input.EndFrame();
         }
 
         public static void Register(string sceneName, Action build) => scenes_[sceneName] = build;
@@ -222,28 +222,18 @@ namespace UnityEngine
     {
         // 起動プログラムが毎フレームのカーソル位置を入れる
         public static Vector3 mousePosition { get; set; }
-        private static readonly bool[] held_ = new bool[3], down_ = new bool[3], up_ = new bool[3];
+        private static readonly bool[] down_ = new bool[3], up_ = new bool[3];
 
         public static bool GetMouseButtonDown(int button) => down_[button];
-        public static bool GetMouseButton(int button) => held_[button];
         public static bool GetMouseButtonUp(int button) => up_[button];
 
-        public static void SetMouseButton(int button, bool pressed)
-        {
-            (pressed ? down_ : up_)[button] = true;
-            held_[button] = pressed;
-        }
+        // 起動プログラムがボタンを押す・離す（このフレームだけ Down・Up が true）
+        public static void SetMouseButton(int button, bool pressed) => (pressed ? down_ : up_)[button] = true;
 
         internal static void EndFrame()
         {
             Array.Clear(down_);
             Array.Clear(up_);
-        }
-
-        internal static void Reset()
-        {
-            EndFrame();
-            Array.Clear(held_);
         }
     }
 

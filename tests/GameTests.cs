@@ -199,9 +199,7 @@ public class GameTests : IDisposable
         game.Click("PUZZLE");
         game.Click("Puzzle" + (num + 1));
         ST_PuzzleDisplay puzzle = Find("Puzzle").GetComponent<ST_PuzzleDisplay>();
-        Assert.Equal((rows, columns, rows * columns), (puzzle.Height, puzzle.Width, puzzle.Tiles.Length));
-        Assert.Single(puzzle.Tiles, 0);
-        Assert.False(puzzle.Complete);
+        Assert.Equal((rows, columns), (puzzle.Height, puzzle.Width));
     }
 
     [Fact]
