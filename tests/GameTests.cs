@@ -50,7 +50,7 @@ public class GameTests : IDisposable
         ST_PuzzleDisplay puzzle = Find("Puzzle").GetComponent<ST_PuzzleDisplay>();
         int width = puzzle.Width;
         string start = string.Concat(puzzle.Tiles.Select(t => (char)('0' + t)));
-        string goal = start.Length == 0 ? "" : string.Concat(Enumerable.Range(1, start.Length - 1).Select(t => (char)('0' + t))) + "0";
+        string goal = string.Concat(Enumerable.Range(1, start.Length - 1).Select(t => (char)('0' + t))) + "0";
         Dictionary<string, (string before, int cell)> from = new() { [start] = (null, -1) };
         Queue<string> queue = new Queue<string>(new[] { start });
         while (!from.ContainsKey(goal))
