@@ -37,9 +37,9 @@ public class GameTests : IDisposable
 
     private static Vector3 Euler(string name) => Find(name).transform.localRotation.eulerAngles;
 
-    private GameHost ToTitle()
+    private GameHost ToTitle(string saved = null)
     {
-        GameHost game = Launch();
+        GameHost game = Launch(saved);
         game.Wait(3.6f);
         return game;
     }
@@ -134,8 +134,7 @@ public class GameTests : IDisposable
     [InlineData("1,1,1,1,1", new[] { "Puzzle1", "Puzzle2", "Puzzle3", "Puzzle4", "Puzzle5" })]
     public void PuzzleSelect_OpensTheFirstTheClearedAndTheOneAfterTheHighestOnceTheFirstIsCleared(string saved, string[] open)
     {
-        GameHost game = Launch(saved);
-        game.Wait(3.6f);
+        GameHost game = ToTitle(saved);
         game.Click("PUZZLE");
         Assert.Equal(open, Shown("Puzzle"));
         Assert.Equal(5 - open.Length, Shown("LockedPuzzle").Length);
@@ -144,8 +143,7 @@ public class GameTests : IDisposable
     [Fact]
     public void CGSelect_OpensOnlyClearedIllustrationsAndShowsTheBackButtonToCGSelect()
     {
-        GameHost game = Launch("1,0,1,0,0");
-        game.Wait(3.6f);
+        GameHost game = ToTitle("1,0,1,0,0");
         game.Click("CG");
         Assert.Equal(new[] { "CG1", "CG3" }, Shown("CG"));
         Assert.Equal(new[] { "LockedCG2", "LockedCG4", "LockedCG5" }, Shown("LockedCG"));
@@ -180,8 +178,7 @@ public class GameTests : IDisposable
         Assert.Equal(new[] { "Puzzle1", "Puzzle2" }, Shown("Puzzle"));
 
         // 次の起動で読み直しても同じ
-        game = Launch();
-        game.Wait(3.6f);
+        game = ToTitle();
         game.Click("PUZZLE");
         Assert.Equal(new[] { "Puzzle1", "Puzzle2" }, Shown("Puzzle"));
     }
@@ -194,8 +191,7 @@ public class GameTests : IDisposable
     [InlineData(4, 4, 3)]
     public void Puzzle_DifficultyGivesRowsAndColumns(int num, int rows, int columns)
     {
-        GameHost game = Launch("1,1,1,1,1");
-        game.Wait(3.6f);
+        GameHost game = ToTitle("1,1,1,1,1");
         game.Click("PUZZLE");
         game.Click("Puzzle" + (num + 1));
         ST_PuzzleDisplay puzzle = Find("Puzzle").GetComponent<ST_PuzzleDisplay>();
@@ -217,8 +213,7 @@ public class GameTests : IDisposable
 
     private GameHost ToCG()
     {
-        GameHost game = Launch("1,0,0,0,0");
-        game.Wait(3.6f);
+        GameHost game = ToTitle("1,0,0,0,0");
         game.Click("CG");
         game.Click("CG1");
         return game;
@@ -305,8 +300,7 @@ public class GameTests : IDisposable
     [Fact]
     public void Window_CGSceneTakesTheCaptionAwayAndMakesTheBackgroundColourSeeThrough()
     {
-        GameHost game = Launch("1,0,0,0,0");
-        game.Wait(3.6f);
+        GameHost game = ToTitle("1,0,0,0,0");
         uint style = Hex(game.Screen(), "style");
         game.Click("CG");
         game.Click("CG1");
