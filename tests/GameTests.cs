@@ -283,7 +283,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void Body_TurnsOneWayOnTheLeftHalfAndTheOtherOnTheRight()
+    public void Body_TurnsOneWayOnTheLeftHalfAndTheOtherOnTheRight_AndLikewiseAboveAndBelowTheMiddle()
     {
         GameHost game = ToCG();
         GameHost.RECT window = game.Window();
@@ -293,6 +293,11 @@ public class GameTests : IDisposable
         Vector3 right = Euler("Body");
         Assert.True(left.y > 0f && right.y < 0f, $"{left} {right}");
         Assert.True(left.z < 0f && right.z > 0f, $"{left} {right}");
+        game.Mouse(window.left + 960, window.top + 100);
+        Vector3 top = Euler("Body");
+        game.Mouse(window.left + 960, window.bottom - 100);
+        Vector3 bottom = Euler("Body");
+        Assert.True(top.x < 0f && bottom.x > 0f, $"{top} {bottom}");
     }
 
     private static uint Hex(string screen, string name) => Convert.ToUInt32(Regex.Match(screen, name + @" 0x(\w+)").Groups[1].Value, 16);
