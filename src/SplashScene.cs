@@ -17,13 +17,13 @@ public class SplashScene : MonoBehaviour
     {
         // The returned index is used to fill the timing arrays, which have room for one image
         // only.
-        int elephant = imageList.LoadImage("Images/PersonalLogo/PersonalLogo");
-        imageList.SetSize(elephant, Screen.width / 3, Screen.width / 3);
-        imageList.SetUnityPostion(elephant, 0f, 0f);
+        int logoNum = imageList.LoadImage("Images/PersonalLogo/PersonalLogo");
+        imageList.SetSize(logoNum, Screen.width / 3, Screen.width / 3);
+        imageList.SetUnityPostion(logoNum, 0f, 0f);
         float[] inTimes = new float[1];
-        inTimes[elephant] = 1.5f;
+        inTimes[logoNum] = 1.5f;
         float[] outTimes = new float[1];
-        outTimes[elephant] = 2f;
+        outTimes[logoNum] = 2f;
         // Fades in over 1.5 seconds and out over 2 seconds before the title screen loads.
         fadeInfadeout_.SetTransitionOfImageList(imageList, imageList.GetMaxImageCount(), inTimes, outTimes);
         fadeInfadeout_.StartTransition();
