@@ -35,9 +35,9 @@ public class WindowTrans : MonoBehaviour
         //これが一番最初の行動でないと重大な画面のバグが発生する
         SetWindowLong(window, -20, 0x00080000);
         //ウィンドウスタイルの取得
-        uint windowSize = GetWindowLong(window, -16);
+        uint windowStyle = GetWindowLong(window, -16);
         // 枠を消す
-        SetWindowLong(window, -16, windowSize ^ WS_CAPTION);
+        SetWindowLong(window, -16, windowStyle ^ WS_CAPTION);
 
         // Flag 1 makes pixels of exactly this colour fully transparent, so the camera background
         // must use it.
