@@ -7,18 +7,23 @@ public class ArmController : MonoBehaviour
 {
     // 最低待機時間
     [SerializeField]
-    private float MIN_STAY_TIME_ = 15f;// 最大待機時間
+    private float MIN_STAY_TIME_ = 15f;
+    // 最大待機時間
     /// <summary>
     /// Wait before each motion is picked between the minimum and maximum, e.g. 15 to 25 seconds.
     /// </summary>
     [SerializeField]
-    private float MAX_STAY_TIME_ = 25f;// 腕の動く最小時間
+    private float MAX_STAY_TIME_ = 25f;
+    // 腕の動く最小時間
     [SerializeField]
-    private float MIN_MOVE_TIME_ = 2f;// 腕の動く最大時間
+    private float MIN_MOVE_TIME_ = 2f;
+    // 腕の動く最大時間
     [SerializeField]
-    private float MAX_MOVE_TIME_ = 3f;// 画面右側に行く最小待機時間
+    private float MAX_MOVE_TIME_ = 3f;
+    // 画面右側に行く最小待機時間
     [SerializeField]
-    private float MIN_RIGHT_STAY_TIME_ = 2f;// 画面右側に行く最大待機時間
+    private float MIN_RIGHT_STAY_TIME_ = 2f;
+    // 画面右側に行く最大待機時間
     /// <summary>
     /// Equal to the minimum, so the pause after the first swing is always exactly 2 seconds.
     /// </summary>

@@ -7,9 +7,11 @@ public class BreathController : MonoBehaviour
 {
     // 膨らみ具合
     [SerializeField]
-    private float power_ = 0.01f;// 止まる時間
+    private float power_ = 0.01f;
+    // 止まる時間
     [SerializeField]
-    private float STAY_TIME_ = 1f;// 挙動時間
+    private float STAY_TIME_ = 1f;
+    // 挙動時間
     [SerializeField]
     private float INTERVAL_ = 2f;
     // バストが動くとき、形を変更するため

@@ -7,13 +7,17 @@ public class NeckController : MonoBehaviour
 {
     // 最低待機時間
     [SerializeField]
-    private float MIN_STAY_TIME_ = 15f;// 最大待機時間
+    private float MIN_STAY_TIME_ = 15f;
+    // 最大待機時間
     [SerializeField]
-    private float MAX_STAY_TIME_ = 25f;// 首の動く最小時間
+    private float MAX_STAY_TIME_ = 25f;
+    // 首の動く最小時間
     [SerializeField]
-    private float MIN_MOVE_TIME_ = 2f;// 首の動く最大時間
+    private float MIN_MOVE_TIME_ = 2f;
+    // 首の動く最大時間
     [SerializeField]
-    private float MAX_MOVE_TIME_ = 3f;// 止まるかどうか
+    private float MAX_MOVE_TIME_ = 3f;
+    // 止まるかどうか
     [SerializeField]
     private bool isStay_ = true;
     [SerializeField]
